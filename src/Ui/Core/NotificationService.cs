@@ -37,10 +37,10 @@ public class NotificationService : INotificationService
                                         };
     }
 
-    public NotificationService(IUiContext uiContext) : this(null, uiContext) { }
+    public NotificationService(IUiContext uiContext) : this((Window?)null, uiContext) { }
 
     public NotificationService()
-        : this(null, new UiContext()!)
+        : this((Window?)null, new UiContext()!)
     {
     }
 

@@ -7,7 +7,7 @@ namespace GarraRa.Ui.Core;
 /// <summary>
 /// Runs work on the UI thread directly when already on it, avoiding a dispatcher round trip.
 /// </summary>
-public class UiContext : IUiContext
+public partial class UiContext : IUiContext
 {
     public void RunOnUi(Action action)
     {

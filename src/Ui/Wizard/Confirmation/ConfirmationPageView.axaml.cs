@@ -6,7 +6,7 @@ namespace GarraRa.Ui.Wizard.Confirmation;
 /// <summary>
 /// View for the export summary page; bound to ConfirmationPageViewModel at compile time.
 /// </summary>
-public class ConfirmationPageView : UserControl
+public partial class ConfirmationPageView : UserControl
 {
     public ConfirmationPageView()
     {

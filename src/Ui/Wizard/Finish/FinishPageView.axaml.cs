@@ -3,7 +3,7 @@ using Avalonia.Markup.Xaml;
 
 namespace GarraRa.Ui.Wizard.Finish
 {
-    public class FinishPageView : UserControl
+    public partial class FinishPageView : UserControl
     {
         public FinishPageView()
         {

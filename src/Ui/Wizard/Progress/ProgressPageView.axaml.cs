@@ -12,11 +12,8 @@ using GarraRa.Models;
 using GarraRa.Services;
 using GarraRa.Services.MigrationSender;
 using GarraRa.Services.OleDbDatabaseConnection;
-using GarraRa.Services.Validation;
 using GarraRa.Ui.Main;
-using GarraRa.Ui.Wizard.ExportSummary;
 using GarraRa.Ui.Wizard.Finish;
-using GarraRa.Ui.Wizard.Welcome;
 
 namespace GarraRa.Ui.Wizard.Progress;
 
