@@ -1,6 +1,4 @@
-using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless.XUnit;
-using GarraRa.Ui.Main;
 using GarraRa.Ui.Wizard.ExportDatabase;
 using Xunit;
 
@@ -13,12 +11,8 @@ public class StartTests
     [InlineData(new string[0], false)]
     public void StartShowsTheDatabasePageAndReadsTheDebugFlag(string[] args, bool isDebug)
     {
-        var lifetime = new ClassicDesktopStyleApplicationLifetime { Args = args };
-        var app = new App { ApplicationLifetime = lifetime };
-        app.Initialize();
-        app.OnFrameworkInitializationCompleted();
+        var vm = TestApp.Start(args).Vm();
 
-        var vm = Assert.IsType<MainWindowViewModel>(lifetime.MainWindow!.DataContext);
         var page = Assert.IsType<ExportDatabasePageVm>(vm.CurrentPage);
         Assert.Equal(isDebug, page.Context.IsDebug);
         Assert.True(vm.Steps[0].IsVisible);

@@ -1,6 +1,11 @@
 using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Headless;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
 using GarraRa.Tests;
+using GarraRa.Ui.Main;
 
 [assembly: AvaloniaTestApplication(typeof(TestApp))]
 
@@ -10,4 +15,43 @@ public static class TestApp
 {
     public static AppBuilder BuildAvaloniaApp() =>
         AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+
+    /// <summary>Starts App with a desktop lifetime as Program does and shows its main window.</summary>
+    public static MainWindow Start(params string[] args)
+    {
+        var lifetime = new ClassicDesktopStyleApplicationLifetime { Args = args };
+        var app = new App { ApplicationLifetime = lifetime };
+        app.Initialize();
+        app.OnFrameworkInitializationCompleted();
+        var window = (MainWindow)lifetime.MainWindow!;
+        window.Show();
+        Refresh(window);
+        return window;
+    }
+
+    public static MainWindowViewModel Vm(this Window window) => (MainWindowViewModel)window.DataContext!;
+
+    public static void Refresh(Window window)
+    {
+        Dispatcher.UIThread.RunJobs();
+        window.UpdateLayout();
+        Dispatcher.UIThread.RunJobs();
+    }
+
+    public static T Find<T>(this Window window, Func<T, bool>? match = null) where T : Control =>
+        window.GetVisualDescendants().OfType<T>().First(c => c.IsEffectivelyVisible && (match?.Invoke(c) ?? true));
+
+    /// <summary>Types into the page's path box.</summary>
+    public static void Type(this Window window, string text)
+    {
+        window.Find<TextBox>().Text = text;
+        Refresh(window);
+    }
+
+    public static void Click(this Window window, string content)
+    {
+        var button = window.Find<Button>(b => Equals(b.Content, content));
+        button.Command!.Execute(button.CommandParameter);
+        Refresh(window);
+    }
 }

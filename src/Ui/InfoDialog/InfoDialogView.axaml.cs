@@ -9,8 +9,8 @@ public partial class InfoDialogView : UserControl
 {
    public InfoDialogView()
    {
-      // Loads the markup; its bindings expect AppVersion, SubTitle, OpenSource and SendCommand on
-      // DataContext.
+      // Loads the markup; its bindings expect VersionNumber, CopyrightStatement, Components and
+      // CloseCommand on DataContext.
       InitializeComponent();
    }
 }

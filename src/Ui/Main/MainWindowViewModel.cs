@@ -43,7 +43,10 @@ public partial class MainWindowViewModel : ViewModelBase
     public void OpenInformationView()
     {
         if (_serviceProvider != null)
+        {
+            IsStepsListVisible = false;
             NavigateNext(_serviceProvider.GetRequiredService<InfoDialogVm>());
+        }
     }
 
     public void NavigateNext(ViewModelBase nextPage)

@@ -110,5 +110,6 @@ public partial class ExportDatabasePageVm : ViewModelBase
     [RelayCommand]
     public async Task GotoNextStep()
     {
+        await ExportToNorletroManager();
     }
 }
