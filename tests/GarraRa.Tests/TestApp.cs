@@ -6,6 +6,7 @@ using Avalonia.Threading;
 using Avalonia.VisualTree;
 using GarraRa.Tests;
 using GarraRa.Ui.Main;
+using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(TestApp))]
 
@@ -27,6 +28,28 @@ public static class TestApp
         window.Show();
         Refresh(window);
         return window;
+    }
+
+    /// <summary>Walks from the start to the confirmation page with the given paths typed in.</summary>
+    public static MainWindow AtConfirmationPage(string database, string folder, params string[] args)
+    {
+        var window = Start(args);
+        window.Type(database);
+        window.Click("Weiter");
+        window.Type(folder);
+        window.Click("Weiter");
+        return window;
+    }
+
+    public static void WaitFor(Func<bool> condition)
+    {
+        var until = DateTime.Now.AddSeconds(20);
+        while (!condition() && DateTime.Now < until)
+        {
+            Dispatcher.UIThread.RunJobs();
+            Thread.Sleep(10);
+        }
+        Assert.True(condition());
     }
 
     public static MainWindowViewModel Vm(this Window window) => (MainWindowViewModel)window.DataContext!;

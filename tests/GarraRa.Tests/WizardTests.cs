@@ -30,14 +30,6 @@ public class WizardTests
         return window;
     }
 
-    private static MainWindow AtConfirmationPage()
-    {
-        var window = AtExportFolderPage();
-        window.Type(ExistingFolder);
-        window.Click("Weiter");
-        return window;
-    }
-
     [AvaloniaTheory]
     [InlineData("", "Keine Datenbank ausgewählt")]
     [InlineData("/no/such/till.mdb", "Nicht gefunden")]
@@ -76,7 +68,7 @@ public class WizardTests
     [AvaloniaFact]
     public void ExportFolderPageGoesOnWithAnExistingFolderAndBackToTheDatabasePage()
     {
-        var window = AtConfirmationPage();
+        var window = TestApp.AtConfirmationPage(ExistingFile, ExistingFolder);
         Assert.IsType<ConfirmationPageVm>(window.Vm().CurrentPage);
 
         window.Click("Zurück");
@@ -87,20 +79,22 @@ public class WizardTests
     [AvaloniaFact]
     public void ConfirmationPageShowsBothPathsAndStartsTheProgressPage()
     {
-        var window = AtConfirmationPage();
+        var till = new TillDatabase();
+        var window = TestApp.AtConfirmationPage(till.Path, till.ExportFolder, "-d");
 
         var shown = window.GetVisualDescendants().OfType<SelectableTextBlock>().Select(t => t.Text).ToList();
-        Assert.Contains(ExistingFile, shown);
-        Assert.Contains(ExistingFolder, shown);
+        Assert.Contains(till.Path, shown);
+        Assert.Contains(till.ExportFolder, shown);
 
         window.Click("Jetzt exportieren");
-        Assert.IsType<ProgressPageVm>(window.Vm().CurrentPage);
+        var progress = Assert.IsType<ProgressPageVm>(window.Vm().CurrentPage);
+        TestApp.WaitFor(() => progress.IsFinished);
     }
 
     [AvaloniaFact]
     public void StepsListMarksDoneCurrentAndHiddenStepsForwardAndBack()
     {
-        var window = AtConfirmationPage();
+        var window = TestApp.AtConfirmationPage(ExistingFile, ExistingFolder);
         var steps = window.Vm().Steps;
         Assert.Equal([true, true, true, false, false], steps.Select(s => s.IsVisible));
         Assert.Equal([true, true, false, false, false], steps.Select(s => s.IsCompleted));

@@ -91,8 +91,8 @@ public partial class ProgressPageVm : ViewModelBase
                 {
                     Context.ExportMainProductGroupsCount = mainProductGroups.Count;
                     // The file names are fixed per data type, and each one is joined to the export
-                    // folder with a backslash.
-                    await fileWriter.WriteCsvFile(mainProductGroups, Context.ExportFolder + "\\product-main-groups.csv");
+                    // folder with Path.Combine.
+                    await fileWriter.WriteCsvFile(mainProductGroups, Path.Combine(Context.ExportFolder, "product-main-groups.csv"));
                 }
 
 
@@ -109,7 +109,7 @@ public partial class ProgressPageVm : ViewModelBase
                 if (productGroups != null && productGroups.Count > 0)
                 {
                     Context.ExportProductGroupsCount = productGroups.Count;
-                    await fileWriter.WriteCsvFile(productGroups, Context.ExportFolder + "\\product-groups.csv");
+                    await fileWriter.WriteCsvFile(productGroups, Path.Combine(Context.ExportFolder, "product-groups.csv"));
                 }
 
 
@@ -123,7 +123,7 @@ public partial class ProgressPageVm : ViewModelBase
                 if (taxes != null && taxes.Count > 0)
                 {
                     Context.ExportTaxesCount = taxes.Count;
-                    await fileWriter.WriteCsvFile(taxes, Context.ExportFolder + "\\vat-rates.csv");
+                    await fileWriter.WriteCsvFile(taxes, Path.Combine(Context.ExportFolder, "vat-rates.csv"));
                 }
 
 
@@ -139,7 +139,7 @@ public partial class ProgressPageVm : ViewModelBase
                 if (products != null && products.Count > 0)
                 {
                     Context.ExportProductsCount = products.Count;
-                    await fileWriter.WriteCsvFile(products, Context.ExportFolder + "\\products.csv");
+                    await fileWriter.WriteCsvFile(products, Path.Combine(Context.ExportFolder, "products.csv"));
                 }
 
 
@@ -153,7 +153,7 @@ public partial class ProgressPageVm : ViewModelBase
                 if (employees != null && employees.Count > 0)
                 {
                     Context.ExportEmployeesCount = employees.Count;
-                    await fileWriter.WriteCsvFile(employees, Context.ExportFolder + "\\cashiers.csv");
+                    await fileWriter.WriteCsvFile(employees, Path.Combine(Context.ExportFolder, "cashiers.csv"));
                 }
 
 
@@ -169,7 +169,7 @@ public partial class ProgressPageVm : ViewModelBase
                 if (customers != null && customers.Count > 0)
                 {
                     Context.ExportCustomersCount = customers.Count;
-                    await fileWriter.WriteCsvFile(customers, Context.ExportFolder + "\\customers.csv");
+                    await fileWriter.WriteCsvFile(customers, Path.Combine(Context.ExportFolder, "customers.csv"));
                 }
 
 
