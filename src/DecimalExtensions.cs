@@ -18,8 +18,8 @@ public static class DecimalExtensions
             if (input is string s)
             {
                 // Invariant culture is tried first so "1.5" is read as 1.5 whatever the machine's
-                // settings are.
-                if (decimal.TryParse(s, CultureInfo.InvariantCulture, out decimal result))
+                // settings are; it takes no thousands separator, so "1,5" is left to local settings.
+                if (decimal.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out decimal result))
                     return result;
 
                 // Falls back to local settings, so "1,5" gives 1.5 on a machine whose decimal
