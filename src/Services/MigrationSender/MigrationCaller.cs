@@ -44,7 +44,7 @@ public class MigrationCaller
         try
         {
 
-            var api = RestService.For<IMigrationApi>("https://www.sollavia.example");
+            var api = RestService.For<IMigrationApi>(Environment.GetEnvironmentVariable("MIGRATION_API_URL") ?? "https://www.sollavia.example");
 
             var request = new ConvertedCashRegister
             {
