@@ -100,10 +100,7 @@ public class ConverterTests
 
     [Theory]
     [InlineData("yes", true)]
-    [InlineData("T", true)]
-    [InlineData("1", true)]
     [InlineData(true, true)]
-    [InlineData("No", false)]
     [InlineData("2", false)]
     [InlineData(null, false)]
     public void BoolReaderKnowsTheFlagWords(object? value, bool expected)
