@@ -8,12 +8,12 @@ public static class MarkExporter
 {
     /// <summary>
     /// Returns the Id of the first record whose code matches exactly, comparing case-sensitively; a
-    /// null or empty code, or no match, gives 0.
+    /// null or empty code, or no match, gives null.
     /// </summary>
-    public static int GetIdByMark(this IEnumerable<IHasMark> hasMarkList, string? mark)
+    public static int? GetIdByMark(this IEnumerable<IHasMark> hasMarkList, string? mark)
     {
-        if (string.IsNullOrEmpty(mark)) return 0;
-        return hasMarkList.FirstOrDefault(x => x.Mark == mark)?.Id ?? 0;
+        if (string.IsNullOrEmpty(mark)) return null;
+        return hasMarkList.FirstOrDefault(x => x.Mark == mark)?.Id;
     }
 
     /// <summary>

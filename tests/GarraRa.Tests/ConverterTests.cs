@@ -78,15 +78,17 @@ public class ConverterTests
     public void ProductWithAnUnmatchedGroupAndVatGetsNoNameAndNoVat()
     {
         var product = ProductConverter.ToProduct(ProductRecord("XX", "9", false, null, null, null, null, null), Groups, Taxes);
-        Assert.Equal((0, "", null, null), (product.ProductGroupId, product.ProductGroupName, product.VatRate, product.VatId));
+        Assert.Equal((null, "", null, null), (product.ProductGroupId, product.ProductGroupName, product.VatRate, product.VatId));
     }
 
     [Fact]
-    public void GroupLinksItsMainGroupByMark()
+    public void GroupLinksItsMainGroupByMarkAndAnUnmatchedMarkToNone()
     {
         List<ProductMainGroup> mainGroups = [new() { Id = 0, Mark = "G" }, new() { Id = 1, Mark = "L" }];
         var group = ProductGroupConverter.ToProductGroup(Record(("grpkz", "BR"), ("grpbez", "Brot"), ("ugruppe", "L")), 7, mainGroups);
+        var unmatched = ProductGroupConverter.ToProductGroup(Record(("grpkz", "OB"), ("grpbez", "Obst"), ("ugruppe", "X")), 8, mainGroups);
         Assert.Equal((7, 1, "BR", "Brot "), (group.Id, group.MainGroupId, group.Mark, group.Name));
+        Assert.Null(unmatched.MainGroupId);
     }
 
     [Fact]

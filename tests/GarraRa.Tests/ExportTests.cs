@@ -44,7 +44,7 @@ public class ExportTests
             "Id;Name;SecondaryName;Price1;Price2;Price3;Price4;PurchasePrice;ProductGroupId;ProductGroupName;VatRate;VatId;ScanCodes;Unit;Quantity;SalesUnit;IsEligibleForDiscount;IsNegative;IsScaleItem;TareWeightInGrams",
             "1001;Apfelsaft;1 l;1,99;1,89;1,79;1,69;0,85;0;\"Säfte \";7;20000;4001,4002;Stk;24;Stk;True;False;False;0",
             "1002;Roggenbrot;;3,5;0;0;0;1,2;1;\"Brot \";7;20000;;kg;2,5;kg;False;False;True;15",
-            "1003;Pfand;;0,25;0;0;0;0;0;;19;10000;2003;Stk;0;Stk;False;True;False;0"
+            "1003;Pfand;;0,25;0;0;0;0;;;19;10000;2003;Stk;0;Stk;False;True;False;0"
         ], Lines(till, "products.csv"));
         Assert.Equal(["Id;Name;SignOnCode", "0;Anna Meier;1111", "1;\"Chef \";9999"], Lines(till, "cashiers.csv"));
         Assert.Equal(
