@@ -54,15 +54,15 @@ public static class DisableSollavia
         {
             // Each till gets three rows, one each for the invoice, cash and card buttons on the
             // "Kasse" form.
-            var disbaleInvoiceCommand = new OleDbCommand(
+            await using var disbaleInvoiceCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"Command3D14\", true, 4, \"&Faktura\", {i})",
                 databaseConnection.Connection);
 
-            var disbaleBarCommand = new OleDbCommand(
+            await using var disbaleBarCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"c3bar\", true, 4, \"&Bar\", {i})",
                 databaseConnection.Connection);
 
-            var disbaleCardCommand = new OleDbCommand(
+            await using var disbaleCardCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"c3cards\", true, 4, \"&Card\", {i})",
                 databaseConnection.Connection);
 

@@ -11,8 +11,7 @@ using GarraRa.Models;
 namespace GarraRa.Services;
 
 /// <summary>
-/// Both writers log failures instead of throwing, so callers cannot tell whether the file was
-/// written.
+/// Both writers log failures and throw them on, so callers stop when a file is not written.
 /// </summary>
 public class FileWriter
 {
@@ -41,6 +40,7 @@ public class FileWriter
         catch (Exception e)
         {
             Log.Error(e, "Failed to write JSON file: " + absolutePath);
+            throw;
         }
     }
 
@@ -80,6 +80,7 @@ public class FileWriter
         catch (Exception e)
         {
             Log.Error(e, "Failed to write CSV file: " + absolutePath);
+            throw;
         }
     }
     

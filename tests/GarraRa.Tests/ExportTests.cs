@@ -62,4 +62,17 @@ public class ExportTests
         Assert.Equal(["1", "1"], till.Rows("SELECT TSE_Konfig FROM firma"));
         Assert.Equal("Export abgeschlossen!", progress.StatusText);
     }
+
+    [AvaloniaFact]
+    public void ExportOfAFileThatIsNoDatabaseShowsTheErrorAndNoSummary()
+    {
+        var till = new TillDatabase();
+        File.WriteAllText(till.Path, "no database");
+        var window = TestApp.AtConfirmationPage(till.Path, till.ExportFolder, "-d");
+        window.Click("Jetzt exportieren");
+
+        var progress = Assert.IsType<ProgressPageVm>(window.Vm().CurrentPage);
+        TestApp.WaitFor(() => progress.StatusText.StartsWith("Export fehlgeschlagen"));
+        Assert.False(progress.IsFinished);
+    }
 }

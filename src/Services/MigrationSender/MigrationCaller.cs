@@ -21,9 +21,9 @@ public class MigrationCaller
         {
             await using var reader = await command.ExecuteReaderAsync();
 
-            // The return value of ReadAsync is not checked, so an empty table fails when the
-            // column is read.
-            await reader.ReadAsync();
+            // An empty table has no serial number and gives an empty one.
+            if (!await reader.ReadAsync())
+                return "";
 
             return reader["seriennr"].ToString() ?? "";
         }

@@ -35,8 +35,8 @@ namespace GarraRa.Services.OleDbDatabaseConnection
         }
 
         /// <summary>
-        /// Maps open failures to results instead of throwing: an InvalidOperationException is
-        /// reported as AlreadyOpen, a provider error as Error.
+        /// Maps open failures to results instead of throwing: an InvalidOperationException on an
+        /// already open connection is reported as AlreadyOpen, any other failure as Error.
         /// </summary>
         public ActionResults Open()
         {
@@ -48,7 +48,7 @@ namespace GarraRa.Services.OleDbDatabaseConnection
             catch (InvalidOperationException e)
             {
                 Log.Error(e, "Failed to open connection: " + Connection.DataSource);
-                return ActionResults.AlreadyOpen;
+                return Connection.State == ConnectionState.Open ? ActionResults.AlreadyOpen : ActionResults.Error;
             }
             catch (OleDbException e)
             {

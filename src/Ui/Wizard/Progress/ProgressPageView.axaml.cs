@@ -206,12 +206,20 @@ public partial class ProgressPageVm : ViewModelBase
 
     /// <summary>
     /// Started from the constructor. IsFinished is set only after the whole export has completed,
-    /// and it makes the summary button visible.
+    /// and it makes the summary button visible; a failed step shows its error instead.
     /// </summary>
     private async void StartProcess()
     {
-        await ExportToCasMan();
-        IsFinished = true;
+        try
+        {
+            await ExportToCasMan();
+            IsFinished = true;
+        }
+        catch (Exception e)
+        {
+            Log.Error(e, "Migration failed");
+            StatusText = "Export fehlgeschlagen: " + e.Message;
+        }
     }
 
     [RelayCommand]
