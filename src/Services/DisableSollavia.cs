@@ -41,28 +41,28 @@ public static class DisableSollavia
         // - Accept as card payment
             
         // Disabling them for all cash registers, determine the number of cash registers first
-        await using var cashregistersCountCommand = new OleDbCommand($"SELECT COUNT(*) FROM {SollaViaTableNames.Firma}", databaseConnection.Connection);
+        await using var cashRegistersCountCommand = new OleDbCommand($"SELECT COUNT(*) FROM {SollaViaTableNames.Firma}", databaseConnection.Connection);
             
         // One till per Firma row. A null scalar falls back to one; the cast assumes the provider
         // returns an Int32 count.
-        var cashregistersCount = (int)(await cashregistersCountCommand.ExecuteScalarAsync() ?? 1);
+        var cashRegistersCount = (int)(await cashRegistersCountCommand.ExecuteScalarAsync() ?? 1);
             
-        Log.Info($"Disabling cashier functions for {cashregistersCount} cash registers");
+        Log.Info($"Disabling cashier functions for {cashRegistersCount} cash registers");
             
         // Till numbers are taken as 0 up to count minus one.
-        for (var i = 0; i < cashregistersCount; i++)
+        for (var i = 0; i < cashRegistersCount; i++)
         {
             // Each till gets three rows, one each for the invoice, cash and card buttons on the
             // "Kasse" form.
-            await using var disbaleInvoiceCommand = new OleDbCommand(
+            await using var disableInvoiceCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"Command3D14\", true, 4, \"&Faktura\", {i})",
                 databaseConnection.Connection);
 
-            await using var disbaleBarCommand = new OleDbCommand(
+            await using var disableBarCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"c3bar\", true, 4, \"&Bar\", {i})",
                 databaseConnection.Connection);
 
-            await using var disbaleCardCommand = new OleDbCommand(
+            await using var disableCardCommand = new OleDbCommand(
                 $"INSERT INTO [{SollaViaTableNames.DisabledButtons}] (form, control, disa, endisnix, enatext, kasse) VALUES (\"Kasse\", \"c3cards\", true, 4, \"&Card\", {i})",
                 databaseConnection.Connection);
 
@@ -70,9 +70,9 @@ public static class DisableSollavia
             // till remain and the loop moves to the next till.
             try
             {
-                await disbaleInvoiceCommand.ExecuteNonQueryAsync();
-                await disbaleBarCommand.ExecuteNonQueryAsync();
-                await disbaleCardCommand.ExecuteNonQueryAsync();
+                await disableInvoiceCommand.ExecuteNonQueryAsync();
+                await disableBarCommand.ExecuteNonQueryAsync();
+                await disableCardCommand.ExecuteNonQueryAsync();
             }
             catch (Exception e)
             {
