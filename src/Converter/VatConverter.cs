@@ -25,40 +25,41 @@ namespace GarraRa.Converter
                 await using var reader = command.ExecuteReader();
                 while (reader.Read())
                 {
-                    int id = 0;
-                    int st_id = 3;
+                    int posCloudId = 0;
+                    int norletroId = 3;
                     // The boxed column value is matched against double constants, so only a column
                     // read as double can hit a case. Any other rate, or another column type, falls
                     // to the default.
                     switch (reader["st1"])
                     {
-                        // 19 maps to 10000/3, 7 and 5 both map to 20000/2, and 0 maps to 50000/1.
+                        // 19 maps to StandardTax/3, 7 and 5 both map to ReducedTax/2, and 0 maps to
+                        // Untaxable/1.
                         // Any other rate is treated like 19.
                         case 19d:
-                            id = 10000;
-                            st_id = 3;
+                            posCloudId = (int)NumberRanges.StandardTax;
+                            norletroId = 3;
                             break;
                         case 7d:
-                            id = 20000;
-                            st_id = 2;
+                            posCloudId = (int)NumberRanges.ReducedTax;
+                            norletroId = 2;
                             break;
                         case 0d:
-                            id = 50000;
-                            st_id = 1;
+                            posCloudId = (int)NumberRanges.Untaxable;
+                            norletroId = 1;
                             break;
                         case 5d:
-                            id = 20000;
-                            st_id = 2;
+                            posCloudId = (int)NumberRanges.ReducedTax;
+                            norletroId = 2;
                             break;
                         default:
-                            id = 10000;
-                            st_id = 3;
+                            posCloudId = (int)NumberRanges.StandardTax;
+                            norletroId = 3;
                             break;
                     }
                     taxes.Add(new Vat
                     {
-                        IdPosCloud = id,
-                        IdNorletro = st_id,
+                        IdPosCloud = posCloudId,
+                        IdNorletro = norletroId,
                         OldSollaviaId = reader["nummer"].ValidateDbNullToString(),
                         Name = reader["sttext"].ValidateDbNullToString(),
                         Rate = reader["st1"].ValidateDbNullToDecimal()
