@@ -30,12 +30,11 @@ public class FileWriter
         // Indented output; serialization happens outside the try, so serializer errors still
         // propagate.
         var json = Newtonsoft.Json.JsonConvert.SerializeObject(data, Newtonsoft.Json.Formatting.Indented);
-        var exportFilename = absolutePath;
 
         try
         {
             // Overwrites any existing file at the path.
-            File.WriteAllText(exportFilename, json);
+            File.WriteAllText(absolutePath, json);
         }
         catch (Exception e)
         {
@@ -59,10 +58,8 @@ public class FileWriter
             // provider again has no effect.
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 
-            var exportFilename = absolutePath;
-
             // false overwrites the file rather than appending.
-            await using var writer = new StreamWriter(exportFilename, false, Encoding.UTF8);
+            await using var writer = new StreamWriter(absolutePath, false, Encoding.UTF8);
 
             // German culture formats decimals with a comma, so the semicolon delimiter keeps
             // numbers from splitting into fields.
