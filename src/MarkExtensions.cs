@@ -4,7 +4,7 @@ using GarraRa.Models;
 
 namespace GarraRa;
 
-public static class MarkExporter
+public static class MarkExtensions
 {
     /// <summary>
     /// Returns the Id of the first record whose code matches exactly, comparing case-sensitively; a
