@@ -37,10 +37,10 @@ public partial class App : Application
     {
         base.OnFrameworkInitializationCompleted();
         var isDebug = false;
-        if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktopBuilder && desktopBuilder.Args != null)
+        if (ApplicationLifetime is IClassicDesktopStyleApplicationLifetime desktopLifetime && desktopLifetime.Args != null)
         {
             // The flag is matched case-insensitively, so -D and --DEBUG also turn debug mode on.
-            isDebug = desktopBuilder.Args.Any(arg => 
+            isDebug = desktopLifetime.Args.Any(arg => 
                 string.Equals(arg, "-d", StringComparison.OrdinalIgnoreCase) || 
                 string.Equals(arg, "--debug", StringComparison.OrdinalIgnoreCase));
         }
@@ -54,7 +54,7 @@ public partial class App : Application
                 string.Equals(arg, "--debug", StringComparison.OrdinalIgnoreCase));
         }
 
-        if (isDebug) Log.Info($"Debug mode active (-d)");
+        if (isDebug) Log.Info("Debug mode active (-d)");
         var context = new MigrationContext()
         {
             IsDebug = isDebug
