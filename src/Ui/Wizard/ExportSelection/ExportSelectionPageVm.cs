@@ -20,16 +20,16 @@ public partial class ExportSelectionPageVm : ViewModelBase
     /// <summary>
     /// Shared wizard host; used to move forward to the confirmation page and back.
     /// </summary>
-    private readonly MainWindowViewModel main;
+    private readonly MainWindowViewModel _mainVm;
     private readonly IServiceProvider _serviceProvider;
-    private readonly INotificationService _notification;
+    private readonly INotificationService _notificationService;
     private static readonly Logger Log = LogManager.GetCurrentClassLogger();
 
     public ExportSelectionPageVm(MainWindowViewModel mainVm, IServiceProvider serviceProvider, MigrationContext context, INotificationService notificationService)
     {
-        main = mainVm;
+        _mainVm = mainVm;
         _serviceProvider = serviceProvider;
-        _notification = notificationService;
+        _notificationService = notificationService;
         Context = context;
     }
 
@@ -84,24 +84,24 @@ public partial class ExportSelectionPageVm : ViewModelBase
             {
                 Log.Info("Exporting to Norletro Manager with selected export path " + Context.ExportFolder);
                 // Navigate to confirmation page
-                main.NavigateNext(_serviceProvider.GetRequiredService<ConfirmationPageVm>());
+                _mainVm.NavigateNext(_serviceProvider.GetRequiredService<ConfirmationPageVm>());
             }
             else
             {
                 Log.Warn("Exportfolder " + Context.ExportFolder + " not found");
-                _notification.Show("Exportpfad nicht gefunden", "Ausgewählter Exportpfad " + Context.ExportFolder +" nicht gefunden!", Avalonia.Controls.Notifications.NotificationType.Error);
+                _notificationService.Show("Exportpfad nicht gefunden", "Ausgewählter Exportpfad " + Context.ExportFolder +" nicht gefunden!", Avalonia.Controls.Notifications.NotificationType.Error);
             }
         }
         else
         {
             Log.Warn("No exportfolder selected");
-            _notification.Show("Kein Exportpfad ausgewählt", "Ein Exportpfad muss ausgewählt werden", Avalonia.Controls.Notifications.NotificationType.Error);
+            _notificationService.Show("Kein Exportpfad ausgewählt", "Ein Exportpfad muss ausgewählt werden", Avalonia.Controls.Notifications.NotificationType.Error);
         }
     }
 
     [RelayCommand]
     public async Task GotoPreviousStep()
     {
-        main.GoBack();
+        _mainVm.GoBack();
     }
 }
