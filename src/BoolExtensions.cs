@@ -27,7 +27,7 @@ public static class BoolExtensions
             case "T": return true;
             case "F": return false;
             // Unknown text such as "2" or "X" gives false rather than an error.
-            default: return false;;
+            default: return false;
         }
     }
 }

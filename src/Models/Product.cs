@@ -6,9 +6,7 @@ using System.Runtime.CompilerServices;
 namespace GarraRa.Models
 {
     [SuppressMessage("Style", "IDE1006:Benennungsstile", Justification = "<Ausstehend>")]
-    public class Product(
-
-    )
+    public class Product
     {
 
         /// <summary>

@@ -40,7 +40,7 @@ public class NotificationService : INotificationService
     public NotificationService(IUiContext uiContext) : this((Window?)null, uiContext) { }
 
     public NotificationService()
-        : this((Window?)null, new UiContext()!)
+        : this((Window?)null, new UiContext())
     {
     }
 

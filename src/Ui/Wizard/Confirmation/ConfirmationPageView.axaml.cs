@@ -4,7 +4,7 @@ using Avalonia.Markup.Xaml;
 namespace GarraRa.Ui.Wizard.Confirmation;
 
 /// <summary>
-/// View for the export summary page; bound to ConfirmationPageViewModel at compile time.
+/// View for the export summary page; bound to ConfirmationPageVm at compile time.
 /// </summary>
 public partial class ConfirmationPageView : UserControl
 {

@@ -65,7 +65,7 @@ public partial class ExportDatabasePageVm : ViewModelBase
             FileTypeFilter = new List<FilePickerFileType> { new("POS.expert Datenbank") { Patterns = new List<string> { "*.mdb" } }, new("Alle") { Patterns = new List<string> { "*.*" } } }
         };
     
-        var files = (await provider.OpenFilePickerAsync(opts));
+        var files = await provider.OpenFilePickerAsync(opts);
         // Only the first file is used, since multiple selection is off. A file with no local path,
         // such as one from a non-file storage provider, is stored as an empty path, which the
         // export step rejects as "no database selected".
